@@ -101,6 +101,7 @@ namespace Android.App
             string resource = app.GetCustomAttribute<ResourceDesignerAttribute>().FullName;
             string name = app.GetType(resource + "+Layout").GetFields().First(f => (int)f.GetValue(null) == layoutResID).Name;
             XDocument layout = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Resources", "layout", name + ".axml"));
+            Type ids = app.GetType(resource + "+Id");
             views = layout.Root.DescendantsAndSelf().Select(element =>
             {
                 Type type = typeof(View).Assembly.GetTypes().FirstOrDefault(t => t.Name == element.Name.LocalName && typeof(View).IsAssignableFrom(t));
@@ -108,7 +109,7 @@ namespace Android.App
                 string id = (string)element.Attribute(AndroidXml + "id");
                 if (id != null)
                 {
-                    view.Id = (int)app.GetType(resource + "+Id").GetField(id.Substring("@+id/".Length)).GetValue(null);
+                    view.Id = (int)ids.GetField(id.Substring("@+id/".Length)).GetValue(null);
                 }
                 return view;
             }).ToList();
