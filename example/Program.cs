@@ -1,5 +1,5 @@
 // Plays the device: launches the MainLauncher activity, then takes one touch a line from standard
-// input (tap ID, type ID TEXT, link URL) and prints the screen on top after each.
+// input (tap ID, type ID TEXT, link URL, away) and prints the screen on top after each.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -27,6 +27,9 @@ while ((line = Console.ReadLine()) != null)
             break;
         case "link":
             Activity.Top.FindViewById<WebView>(Resource.Id.webview).TapLink(words[1]);
+            break;
+        case "away":
+            Activity.SwitchAppsAndBack();
             break;
     }
     Show();

@@ -44,7 +44,8 @@ namespace CybeFen
 
         /// <summary>
         /// The URL is rebuilt on every resume, so a subdomain saved in settings takes effect as
-        /// soon as the user returns here.
+        /// soon as the user returns here; it is loaded only when it changed, so any other resume
+        /// keeps the page the user is on.
         /// </summary>
         protected override void OnResume()
         {
@@ -52,8 +53,12 @@ namespace CybeFen
 
             if (!string.IsNullOrEmpty(Settings.DomainSetting))
             {
+                string previousUrl = homeUrl;
                 homeUrl = "https://" + Settings.DomainSetting + "-m.webportal.example";
-                web_view.LoadUrl(homeUrl);
+                if (homeUrl != previousUrl)
+                {
+                    web_view.LoadUrl(homeUrl);
+                }
             }
             else
             {

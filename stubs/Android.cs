@@ -80,6 +80,12 @@ namespace Android.App
             activity.OnResume();
         }
 
+        /// <summary>For the host: the user switches to another app and back; the screen on top resumes.</summary>
+        public static void SwitchAppsAndBack()
+        {
+            Top.OnResume();
+        }
+
         protected virtual void OnCreate(Bundle savedInstanceState)
         {
         }

@@ -44,6 +44,9 @@ public class AppTests
         Activity main = Launch("acme");
         Assert.IsType<MainActivity>(main);
         Assert.Equal(Home, Web(main).Url);
+        Web(main).TapLink(Home + "/orders");
+        Activity.SwitchAppsAndBack();
+        Assert.Equal(Home + "/orders", Web(main).Url);
         Tap(Resource.Id.imageButtonSettings);
         EditText domain = Assert.IsType<SettingsActivity>(Activity.Top).FindViewById<EditText>(Resource.Id.etDomain);
         Assert.Equal("acme", domain.Text);
